@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Frees its grid cell on destruction so the item spawner may reuse it.
+/// </summary>
+public class Heart : MonoBehaviour
+{
+    public int positionx;
+    public int positionz;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    void OnDestroy()
+    {
+        SceneCreator.matchfield[positionx][positionz] = 0;
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class MgItem : MonoBehaviour
+{
+    public int positionx;
+    public int positionz;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    void OnDestroy()
+    {
+        SceneCreator.matchfield[positionx][positionz] = 0;
+
+    }
+
+
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ShieldItem : MonoBehaviour
+{
+    public int positionx;
+    public int positionz;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    void OnDestroy()
+    {
+        SceneCreator.matchfield[positionx][positionz] = 0;
+
+
+    }
+}
