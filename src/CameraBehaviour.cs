@@ -25,9 +25,7 @@ public class CameraBehaviour : MonoBehaviour
     {
         actualDistancePayer = Vector3.Distance(player1Transform.position, player2Transform.position);
         Vector3 wishVector = player2Transform.position + 0.5f * (player1Transform.position - player2Transform.position);
-        // The y component is already a difference from the camera height, yet line 188 subtracts
-        // the camera position again, so vertical motion doubles that offset.
-        wishVector = new Vector3(wishVector.x, minHeight + actualDistancePayer * heightConstant - this.transform.position.y, wishVector.z);
+        wishVector = new Vector3(wishVector.x, minHeight + actualDistancePayer * heightConstant, wishVector.z);
 
         // Factor 2 makes speed proportional to remaining distance, giving an easing approach;
         // below minVelocity the camera stops to avoid jitter.

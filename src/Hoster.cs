@@ -253,9 +253,7 @@ public class Hoster : MonoBehaviour
         {
             p2.transform.Find("Player 1").Find("Steam").gameObject.active = false;
         }
-        // Uses == 0 unlike the other three checks, so lives dropping below zero here do not end
-        // the match.
-        if (livePlayer2 == 0)
+        if (livePlayer2 <= 0)
         {
             lost(2);
         }

@@ -56,10 +56,9 @@ public class ItemsCreator : MonoBehaviour
         int[] a = new int[2];
         while (!x)
         {
-            // Random.Range with float bounds excludes the max, so the cast yields 0 to Length-1;
-            // matchfield.Length is used for both axes, which assumes a square grid.
+            // Random.Range with float bounds excludes the max, so the cast yields 0 to Length-1.
             int i = (int) Random.RandomRange(0f, SceneCreator.matchfield.Length);
-            int j = (int) Random.RandomRange(0f, SceneCreator.matchfield.Length);
+            int j = (int) Random.RandomRange(0f, SceneCreator.matchfield[i].Length);
             // Cell value 0 means free; the loop has no exit when no free cell exists, so the -1
             // fallback is never reached.
             if(SceneCreator.matchfield[i][j] == 0)

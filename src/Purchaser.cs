@@ -31,6 +31,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
     public void Awake()
     {
         Instance = this;
+        InitializePurchasing();
     }
 
     void Start()
@@ -89,7 +90,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
     //Purchase
 
-    private void BuyProductID(string productId)
+    public void BuyProductID(string productId)
     {
         if (IsInitialized())
         {
