@@ -63,6 +63,9 @@ public static class Scenes
 
     static void StartScene()
     {
+        // First, as a script execution order would put it: packages are restored before the
+        // menu sets its locks.
+        Node("Purchaser", null).AddComponent<Purchaser>();
         var canvas = Node("Canvas", null, typeof(RectTransform), typeof(Canvas)).transform;
         var menu = Node("StartUIManager", null).AddComponent<StartUIManager>();
         menu.scrollRect = Node("Modes", canvas, typeof(RectTransform), typeof(ScrollRect)).GetComponent<ScrollRect>();
@@ -80,7 +83,6 @@ public static class Scenes
         menu.backPressed = Panel("BackPressed", canvas, false);
         menu.boughtSuccsessfully = Panel("Thanks", canvas, false);
         menu.settings = Settings(canvas).gameObject;
-        Node("Purchaser", null).AddComponent<Purchaser>();
         Node("AdMob", null).AddComponent<AdMobScript>();
     }
 
@@ -102,7 +104,7 @@ public static class Scenes
     }
 
     /// <summary>Grid cells span x from -1 to Width - 1 and z from 0 to Height; the tanks start on
-    /// a free strip beside each side of the grid.</summary>
+    /// a free strip beside each side of the grid, whose ends are Wall blocks.</summary>
     static void Match(bool proVersion)
     {
         float midX = (Width - 2) / 2f, midZ = Height / 2f;
@@ -158,9 +160,9 @@ public static class Scenes
         Box("Floor", "Untagged", new Vector3(midX, -0.5f, midZ), new Vector3(Width + 4, 1, Height + 2));
         Box("LeftWall", "verticalWall", new Vector3(-2.5f, 1, midZ), new Vector3(1, 2, Height));
         Box("RightWall", "verticalWall", new Vector3(Width + 0.5f, 1, midZ), new Vector3(1, 2, Height));
-        Box("BottomWall", "horizontalWall", new Vector3(midX, 1, -0.5f), new Vector3(Width + 2, 2, 1));
-        Box("TopWall", "horizontalWall", new Vector3(midX, 1, Height + 0.5f), new Vector3(Width + 2, 2, 1));
-        foreach (var (x, z) in new[] { (-2.5f, -0.5f), (Width + 0.5f, -0.5f), (-2.5f, Height + 0.5f), (Width + 0.5f, Height + 0.5f) })
+        Box("BottomWall", "horizontalWall", new Vector3(midX, 1, -0.5f), new Vector3(Width, 2, 1));
+        Box("TopWall", "horizontalWall", new Vector3(midX, 1, Height + 0.5f), new Vector3(Width, 2, 1));
+        foreach (var (x, z) in new[] { (-1.5f, -0.5f), (Width - 0.5f, -0.5f), (-1.5f, Height + 0.5f), (Width - 0.5f, Height + 0.5f) })
             Box("Corner", "Wall", new Vector3(x, 1, z), new Vector3(1, 2, 1));
         Box("DeepGround", "Untagged", new Vector3(midX, -10, midZ), new Vector3(100, 1, 100), true).AddComponent<deepGround>();
         Box("DestroyerWall", "dWall", new Vector3(Width + 5, 1, midZ), new Vector3(1, 4, Height + 10), true).AddComponent<DestroyerWall>();

@@ -19,8 +19,10 @@ namespace UnityEngine
             if (g.inScene) Engine.toDestroy.Add(g);
         }
 
-        public static T FindObjectOfType<T>() where T : Component =>
-            Engine.objects.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+        public static T FindObjectOfType<T>() where T : Component => FindObjectsOfType<T>().FirstOrDefault();
+
+        public static T[] FindObjectsOfType<T>() where T : Component =>
+            Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
     }
 
     public class GameObject : Object
