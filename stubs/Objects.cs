@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            var g = obj as GameObject ?? ((Component)obj).gameObject;
+            var g = (GameObject)obj;
             if (g.inScene) Engine.toDestroy.Add(g);
         }
 
