@@ -128,9 +128,7 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName) =>
-            StartCoroutine((IEnumerator)GetType().GetMethod(methodName,
-                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null));
+        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Send(this, methodName));
 
         public static void print(object message) => Debug.Log(message);
     }
