@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -52,15 +53,14 @@ public class ItemsCreator : MonoBehaviour
     }
     private int[] findFreePosition()
     {
-        bool x = false;
+        bool x = SceneCreator.matchfield.All(column => !column.Contains(0));
         int[] a = new int[2];
         while (!x)
         {
             // Random.Range with float bounds excludes the max, so the cast yields 0 to Length-1.
             int i = (int) Random.RandomRange(0f, SceneCreator.matchfield.Length);
             int j = (int) Random.RandomRange(0f, SceneCreator.matchfield[i].Length);
-            // Cell value 0 means free; the loop has no exit when no free cell exists, so the -1
-            // fallback is never reached.
+            // Cell value 0 means free; with no free cell the loop is skipped and -1 is returned.
             if(SceneCreator.matchfield[i][j] == 0)
             {
                 a[0] = i;
@@ -80,6 +80,7 @@ public class ItemsCreator : MonoBehaviour
         {
             heartTimef = heartTime;
             int[] positions = findFreePosition();
+            if (positions[0] == -1) return;
             // Cell codes mark item type: 3 heart, 4 shield, 5 speed, 6 rocket, 7 machine gun; each
             // item clears its cell in OnDestroy.
             SceneCreator.matchfield[positions[0]][positions[1]] = 3;
@@ -95,6 +96,7 @@ public class ItemsCreator : MonoBehaviour
         {
             shieldTimef = shieldTime;
             int[] positions = findFreePosition();
+            if (positions[0] == -1) return;
             SceneCreator.matchfield[positions[0]][positions[1]] = 4;
             GameObject shieldInstantiated = Instantiate(shield);
             shieldInstantiated.GetComponent<ShieldItem>().positionx = positions[0];
@@ -108,6 +110,7 @@ public class ItemsCreator : MonoBehaviour
             {
                 fastTimef = fastTime;
                 int[] positions = findFreePosition();
+                if (positions[0] == -1) return;
                 SceneCreator.matchfield[positions[0]][positions[1]] = 5;
                 GameObject fastInstantiated = Instantiate(fast);
                 fastInstantiated.GetComponent<FastItem>().positionx = positions[0];
@@ -121,6 +124,7 @@ public class ItemsCreator : MonoBehaviour
                 {
                     rocketTimef = rocketTime;
                     int[] positions = findFreePosition();
+                    if (positions[0] == -1) return;
                     SceneCreator.matchfield[positions[0]][positions[1]] = 6;
                     GameObject rocketInstantiated = Instantiate(rocket);
                     rocketInstantiated.GetComponent<RocketItem>().positionx = positions[0];
@@ -135,6 +139,7 @@ public class ItemsCreator : MonoBehaviour
                 {
                     mgTimef = mgTime;
                     int[] positions = findFreePosition();
+                    if (positions[0] == -1) return;
                     SceneCreator.matchfield[positions[0]][positions[1]] = 7;
                     GameObject mgInstantiated = Instantiate(mg);
                     mgInstantiated.GetComponent<MgItem>().positionx = positions[0];

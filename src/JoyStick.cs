@@ -37,10 +37,10 @@ public class JoyStick : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
                 {
                     img.transform.position = new Vector3(Input.GetTouch(i).position.x, Input.GetTouch(i).position.y, 0);
 
-                    // Offset from the centre divided by the rect size, so an edge touch gives
-                    // about 0.5; sizeDelta is unscaled while the position is in screen pixels.
-                    vectorX = (Input.GetTouch(i).position.x - transform.position.x) / GetComponent<RectTransform>().sizeDelta.x;
-                    vectorY = (Input.GetTouch(i).position.y - transform.position.y) / GetComponent<RectTransform>().sizeDelta.y;
+                    // Offset from the centre divided by the rect size in pixels, so an edge touch
+                    // gives about 0.5.
+                    vectorX = (Input.GetTouch(i).position.x - transform.position.x) / (GetComponent<RectTransform>().rect.width * canvas.scaleFactor);
+                    vectorY = (Input.GetTouch(i).position.y - transform.position.y) / (GetComponent<RectTransform>().rect.height * canvas.scaleFactor);
                     angle = Mathf.Atan2(vectorY, vectorX);
                 }
             }

@@ -50,8 +50,8 @@ public class JoyStickGun : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
             {
                 if (touchOverObject(Input.GetTouch(i).position))
                 {
-                    vectorX = (Input.GetTouch(i).position.x - this.transform.position.x) / GetComponent<RectTransform>().sizeDelta.x;
-                    vectorY = (Input.GetTouch(i).position.y - this.transform.position.y) / GetComponent<RectTransform>().sizeDelta.y;
+                    vectorX = (Input.GetTouch(i).position.x - this.transform.position.x) / (GetComponent<RectTransform>().rect.width * canvas.scaleFactor);
+                    vectorY = (Input.GetTouch(i).position.y - this.transform.position.y) / (GetComponent<RectTransform>().rect.height * canvas.scaleFactor);
                     angle = Mathf.Atan2(vectorY, vectorX);
                     img.transform.eulerAngles = new Vector3(0, 0, -90 + angle * 360 / (Mathf.PI * 2));
                 }

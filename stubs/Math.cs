@@ -84,7 +84,11 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
         public static void InitState(int seed) => random = new System.Random(seed);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        public static float Range(float min, float max)
+        {
+            float value = min + (float)random.NextDouble() * (max - min);
+            return value < max ? value : Math.Max(min, MathF.BitDecrement(max)); // float rounding may reach max
+        }
         public static float RandomRange(float min, float max) => Range(min, max);
     }
 

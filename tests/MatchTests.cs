@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -137,6 +138,9 @@ public class MatchTests
         Assert.Equal(hearts.Length, SceneCreator.matchfield.Sum(c => c.Count(v => v == 3)));
         Assert.Equal(Play.Count<Wood>(), SceneCreator.matchfield.Sum(c => c.Count(v => v == 1)));
         Assert.Equal(Scenes.Height, hearts.Select(h => h.positionz).Distinct().Count());
+        Assert.True(Task.Run(() => Engine.Run(1)).Wait(10000));
+        Assert.DoesNotContain(0, SceneCreator.matchfield.SelectMany(c => c));
+        Assert.Equal(Play.Count<Heart>(), SceneCreator.matchfield.Sum(c => c.Count(v => v == 3)));
     }
 
     [Fact]
@@ -146,9 +150,11 @@ public class MatchTests
         var tank = Play.Tank(1);
         var start = tank.position;
         var stick = UIManager.player1.transform.GetComponentInChildren<JoyStick>();
+        stick.canvas.scaleFactor = 2;
         stick.OnPointerEnter(null);
-        Engine.Touches.Add(new Vector2(stick.transform.position.x, stick.transform.position.y + 80));
+        Engine.Touches.Add(new Vector2(stick.transform.position.x, stick.transform.position.y + 160));
         Engine.Run(0.5f);
+        Assert.Equal(0.4f, stick.vectorY, 3);
         Assert.True(tank.position.z > start.z + 1 && System.Math.Abs(tank.position.x - start.x) < 0.01f);
         Assert.Equal(270, tank.eulerAngles.y, 1);
         Engine.Touches.Clear();
