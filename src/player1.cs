@@ -72,6 +72,7 @@ public class Player1 : MonoBehaviour
             aud.PlayOneShot(itemCollected);
             Destroy(other.gameObject);
             shield.SetActive(true);
+            StopCoroutine("waitForSecondsShield");
             StartCoroutine("waitForSecondsShield");
 
         }
@@ -106,6 +107,7 @@ public class Player1 : MonoBehaviour
             {
                 transform.Find("Gun").transform.Find("MachineGun").gameObject.active = true;
                 GetComponentInChildren<Gun>().mgItem = true;
+                StopCoroutine("waitForSecondsMg");
                 StartCoroutine("waitForSecondsMg");
             }
 

@@ -128,7 +128,14 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Send(this, methodName));
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var c = StartCoroutine((IEnumerator)Engine.Send(this, methodName));
+            c.methodName = methodName;
+            return c;
+        }
+
+        public void StopCoroutine(string methodName) => Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }
