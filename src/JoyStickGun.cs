@@ -19,7 +19,7 @@ public class JoyStickGun : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
     // Use this for initialization
     void Start()
     {
-        RectTransform rt = (RectTransform)GetComponent<RectTransform>();
+        RectTransform rt = GetComponent<RectTransform>();
         float sizeX = rt.rect.width * canvas.scaleFactor;
         float sizeY = rt.rect.height * canvas.scaleFactor;
 
@@ -29,9 +29,9 @@ public class JoyStickGun : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
         yMax = this.transform.position.y + 0.5f * sizeY;
 
 
-        RectTransform b3 = (RectTransform)shootB.GetComponent<RectTransform>();
-        float sizeXb = b3.rect.width * canvas.scaleFactor;
-        float sizeYb = b3.rect.height * canvas.scaleFactor;
+        RectTransform rtB = shootB.GetComponent<RectTransform>();
+        float sizeXb = rtB.rect.width * canvas.scaleFactor;
+        float sizeYb = rtB.rect.height * canvas.scaleFactor;
 
         xMinB = this.transform.position.x - 0.5f * sizeXb;
         xMaxB = this.transform.position.x + 0.5f * sizeXb;
