@@ -11,7 +11,7 @@ public class CameraBehaviour : MonoBehaviour
     public float minVelocity;
 
     public float minHeight;
-    private float actualDistancePayer;
+    private float actualDistancePlayers;
     public float heightConstant;
 
     private Rigidbody rigid;
@@ -23,9 +23,9 @@ public class CameraBehaviour : MonoBehaviour
 
     void LateUpdate()
     {
-        actualDistancePayer = Vector3.Distance(player1Transform.position, player2Transform.position);
+        actualDistancePlayers = Vector3.Distance(player1Transform.position, player2Transform.position);
         Vector3 wishVector = player2Transform.position + 0.5f * (player1Transform.position - player2Transform.position);
-        wishVector = new Vector3(wishVector.x, minHeight + actualDistancePayer * heightConstant, wishVector.z);
+        wishVector = new Vector3(wishVector.x, minHeight + actualDistancePlayers * heightConstant, wishVector.z);
 
         // Factor 2 makes speed proportional to remaining distance, giving an easing approach;
         // below minVelocity the camera stops to avoid jitter.

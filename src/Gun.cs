@@ -114,10 +114,10 @@ public class Gun : MonoBehaviour
                 joyStickGunComponent.fire = 0;
 
                 GameObject bullet1 = Instantiate(rocketBullet);
-                Transform transform = bullet1.transform;
-                transform.position = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
+                Transform rocketTransform = bullet1.transform;
+                rocketTransform.position = new Vector3(this.transform.position.x, this.transform.position.y + 0.5f, this.transform.position.z);
                 bullet1.GetComponent<RocketBullet>().player1 = isPlayer1;
-                transform.GetChild(0).transform.eulerAngles = new Vector3(transform.rotation.x, angle + 180, transform.rotation.z);
+                rocketTransform.GetChild(0).transform.eulerAngles = new Vector3(rocketTransform.rotation.x, angle + 180, rocketTransform.rotation.z);
                 bullet1.GetComponent<Rigidbody>().velocity = new Vector3(Mathf.Cos(joyStickGunComponent.angle) * rocketBulletSpeed * (1 + Time.deltaTime), 0, Mathf.Sin(joyStickGunComponent.angle) * rocketBulletSpeed * (1 + Time.deltaTime));
                 // Hides the rocket model mounted on the tank once it is fired.
                 this.transform.Find("RocketHead").gameObject.active = false;

@@ -40,7 +40,7 @@ public class Hoster : MonoBehaviour
 
     private static AudioSource aud;
     public AudioClip hit;
-    private static AudioClip hit1;
+    private static AudioClip hitS;
 
     public Button pauseButton;
     public GameObject backPressed;
@@ -48,7 +48,7 @@ public class Hoster : MonoBehaviour
     public static bool end;
     void Awake()
     {
-        hit1 = hit;
+        hitS = hit;
         aud = GetComponent<AudioSource>();
 
         standartS = standart;
@@ -152,7 +152,7 @@ public class Hoster : MonoBehaviour
     {
         if (i > 0)
         {
-            aud.PlayOneShot(hit1);
+            aud.PlayOneShot(hitS);
         }
         // The tank body child is named "Player 1" in both prefabs, so the same path is used for
         // player 2.
@@ -221,7 +221,7 @@ public class Hoster : MonoBehaviour
     {
         if (i > 0)
         {
-            aud.PlayOneShot(hit1);
+            aud.PlayOneShot(hitS);
         }
         p2.transform.Find("Player 1").GetComponent<Rigidbody>().AddForce(new Vector3(0, yForceS, 0));
         livePlayer2 -= i;

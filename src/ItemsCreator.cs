@@ -53,9 +53,9 @@ public class ItemsCreator : MonoBehaviour
     }
     private int[] findFreePosition()
     {
-        bool x = SceneCreator.matchfield.All(column => !column.Contains(0));
-        int[] a = new int[2];
-        while (!x)
+        bool full = SceneCreator.matchfield.All(column => !column.Contains(0));
+        int[] position = new int[2];
+        while (!full)
         {
             // Random.Range with float bounds excludes the max, so the cast yields 0 to Length-1.
             int i = (int) Random.RandomRange(0f, SceneCreator.matchfield.Length);
@@ -63,14 +63,14 @@ public class ItemsCreator : MonoBehaviour
             // Cell value 0 means free; with no free cell the loop is skipped and -1 is returned.
             if(SceneCreator.matchfield[i][j] == 0)
             {
-                a[0] = i;
-                a[1] = j;
-                return a;
+                position[0] = i;
+                position[1] = j;
+                return position;
             }
 
         }
-        a[0] = -1;
-        return a;
+        position[0] = -1;
+        return position;
     }
     // Update is called once per frame
     void Update()

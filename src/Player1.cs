@@ -14,7 +14,7 @@ public class Player1 : MonoBehaviour
     public GameObject shield;
     public int shieldLifeTime;
     public int fastLifeTime;
-    private bool fastAcitvated = false;
+    private bool fastActivated = false;
     public bool rocketItem = false;
     public float mgLifeTime;
     private AudioSource aud;
@@ -34,9 +34,9 @@ public class Player1 : MonoBehaviour
         {
             if (joyStickComponent.pressed)
             {
-                float algo = joyStickComponent.vectorX * speedFactor * (1 + Time.deltaTime) + Mathf.Cos(joyStickComponent.angle) * minSpeed * (1 + Time.deltaTime);
-                float algo2 = joyStickComponent.vectorY * speedFactor * (1 + Time.deltaTime) + Mathf.Sin(joyStickComponent.angle) * minSpeed * (1 + Time.deltaTime);
-                rigidbody.velocity = new Vector3(algo, rigidbody.velocity.y, algo2);
+                float velocityX = joyStickComponent.vectorX * speedFactor * (1 + Time.deltaTime) + Mathf.Cos(joyStickComponent.angle) * minSpeed * (1 + Time.deltaTime);
+                float velocityZ = joyStickComponent.vectorY * speedFactor * (1 + Time.deltaTime) + Mathf.Sin(joyStickComponent.angle) * minSpeed * (1 + Time.deltaTime);
+                rigidbody.velocity = new Vector3(velocityX, rigidbody.velocity.y, velocityZ);
 
 
                 rigidbody.rotation = Quaternion.EulerAngles(0, -joyStickComponent.angle, 0);
@@ -80,11 +80,11 @@ public class Player1 : MonoBehaviour
         {
             aud.PlayOneShot(itemCollected);
             Destroy(other.gameObject);
-            if (!fastAcitvated)
+            if (!fastActivated)
             {
                 GameObject g = transform.Find("FastEffect").gameObject;
                 g.SetActive(true);
-                fastAcitvated = true;
+                fastActivated = true;
                 speedFactor = speedFactor * 2;
                 StartCoroutine("waitForSecondsFast");
             }
@@ -127,7 +127,7 @@ public class Player1 : MonoBehaviour
         GameObject g = transform.Find("FastEffect").gameObject;
         g.SetActive(false);
         speedFactor = speedFactor / 2;
-        fastAcitvated = false;
+        fastActivated = false;
     }
 
     IEnumerator waitForSecondsMg()

@@ -19,33 +19,33 @@ public class SceneCreator : MonoBehaviour
             matchfield[i] = new int[height];
         }
 
-        for (int j = 0; j < width; j++)
+        for (int x = 0; x < width; x++)
         {
-            for (int w = 0; w < height; w++)
+            for (int z = 0; z < height; z++)
             {
                 if (Random.RandomRange(0f, 1f) < woodProbabilit)
                 {
                     GameObject woodObj = Instantiate(wood);
-                    woodObj.GetComponent<Wood>().positionInMatchfieldX = j;
-                    woodObj.GetComponent<Wood>().positionInMatchfieldZ = w;
-                    woodObj.transform.position = new Vector3(j - 0.5f, 0.5f, w + 0.5f);
-                    matchfield[j][w] = 1;
+                    woodObj.GetComponent<Wood>().positionInMatchfieldX = x;
+                    woodObj.GetComponent<Wood>().positionInMatchfieldZ = z;
+                    woodObj.transform.position = new Vector3(x - 0.5f, 0.5f, z + 0.5f);
+                    matchfield[x][z] = 1;
                 }
 
             }
         }
 
-        for (int u = 0; u < width; u++)
+        for (int x = 0; x < width; x++)
         {
-            for (int y = 0; y < height; y++)
+            for (int z = 0; z < height; z++)
             {
-                if (Random.RandomRange(0f, 1f) < stoneProbability && matchfield[u][y] != 1)
+                if (Random.RandomRange(0f, 1f) < stoneProbability && matchfield[x][z] != 1)
                 {
                     GameObject stoneObj = Instantiate(stone);
-                    stoneObj.GetComponent<Stone>().positionInMatchfieldX = u;
-                    stoneObj.GetComponent<Stone>().positionInMatchfieldZ = y;
-                    stoneObj.transform.position = new Vector3(u - 0.5f, 0.5f, y + 0.5f);
-                    matchfield[u][y] = 2;
+                    stoneObj.GetComponent<Stone>().positionInMatchfieldX = x;
+                    stoneObj.GetComponent<Stone>().positionInMatchfieldZ = z;
+                    stoneObj.transform.position = new Vector3(x - 0.5f, 0.5f, z + 0.5f);
+                    matchfield[x][z] = 2;
                 }
 
             }
