@@ -37,7 +37,7 @@ public class AdMobScript : MonoBehaviour
         }
         else
         {
-            MonoBehaviour.print("Dude, your ad's not loaded yet.");
+            print("Dude, your ad's not loaded yet.");
         }
     }
 
@@ -45,7 +45,7 @@ public class AdMobScript : MonoBehaviour
     {
         string type = args.Type;
         double amount = args.Amount;
-        MonoBehaviour.print(
+        print(
             "User rewarded with: " + amount.ToString() + " " + type);
     }
 
